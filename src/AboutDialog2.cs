@@ -32,9 +32,9 @@ internal sealed class AboutDialog2 : Form
   public AboutDialog2()
   {
     InitializeComponent();
-    Text = string.Format(ResourceStrings.GetString(2015089947), AppInfo.eh());
-    productLabel.Text = string.Format(ResourceStrings.GetString(2015089931), AppInfo.eh());
-    versionLabel.Text = string.Format(ResourceStrings.GetString(2015089977), AppInfo.er());
+    Text = string.Format(ResourceStrings.GetString(2015089947), AppInfo.GetProductName());
+    productLabel.Text = string.Format(ResourceStrings.GetString(2015089931), AppInfo.GetProductName());
+    versionLabel.Text = string.Format(ResourceStrings.GetString(2015089977), AppInfo.GetVersion());
     copyrightLabel.Text = GetCopyright();
   }
 

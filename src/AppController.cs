@@ -59,7 +59,7 @@ sealed class AppController : IDisposable
                 }
             }
 
-            logger.ErrorFormat("RunOne Exiting {0}.  Configuration error.  Delete file {1}", AppInfo.GetName(), filePath);
+            logger.ErrorFormat("RunOne Exiting {0}.  Configuration error.  Delete file {1}", AppInfo.GetProductName(), filePath);
 
             // Deleting lets the next start rebuild settings from defaults; with no file name
             // nothing is deleted but startup still stops.
@@ -79,7 +79,7 @@ sealed class AppController : IDisposable
 
         // Sync the Run key before the silent check so a disabled setting removes the login entry
         // even when this start exits.
-        SystemHelper.SetRunOnStartup(AppInfo.GetName(), properties.RunOnStartup);
+        SystemHelper.SetRunOnStartup(AppInfo.GetProductName(), properties.RunOnStartup);
 
         // A silent start with RunOnStartup off quits without registering the hot key.
         if (commandLineOptions.IsSilent())
@@ -152,8 +152,8 @@ sealed class AppController : IDisposable
                 properties.HotKeyJWModAlt, properties.HotKeyJWModCtrl, properties.HotKeyJWModShift, properties.HotKeyJWModWin, properties.HotKeyJWKey);
 
             MessageBox.Show(string.Format(CultureInfo.CurrentCulture,
-                "Unable to set hot key {0} for {1}.\r\n\r\nThe hot key is already registered for use by another application.\r\n\r\nMulti user or remote session terminal services can cause problems.", modifiers, AppInfo.GetName()
-            ), AppInfo.GetName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                "Unable to set hot key {0} for {1}.\r\n\r\nThe hot key is already registered for use by another application.\r\n\r\nMulti user or remote session terminal services can cause problems.", modifiers, AppInfo.GetProductName()
+            ), AppInfo.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 
@@ -163,7 +163,7 @@ sealed class AppController : IDisposable
 
         Settings properties = Settings.Default;
 
-        SystemHelper.SetRunOnStartup(AppInfo.GetName(), properties.RunOnStartup);
+        SystemHelper.SetRunOnStartup(AppInfo.GetProductName(), properties.RunOnStartup);
     }
 
     internal void ShowMainWindow()
@@ -173,7 +173,7 @@ sealed class AppController : IDisposable
 
         // Reuse an open list instead of opening a second modal one; the refresh and restore bring
         // it up to date.
-        MainForm existingForm = Application.OpenForms["JumpTo"] as MainForm;
+        MainForm existingForm = Application.OpenForms["MainWindow"] as MainForm;
         if (existingForm != null)
         {
             existingForm.RefreshWindows(true);
@@ -227,7 +227,7 @@ sealed class AppController : IDisposable
 
     internal static string GetProjectUrl()
     {
-        return AppInfo.GetBaseURL() + @"version/" + AppInfo.GetVersionNumber();
+        return AppInfo.GetBaseURL() + @"version/" + AppInfo.GetVersion();
     }
 
     internal static void ShowAboutBox(IWin32Window win32Window)

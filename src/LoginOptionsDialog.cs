@@ -37,7 +37,7 @@ public sealed class LoginOptionsDialog : Form
   private LoginOptionsDialog()
   {
     InitializeComponent();
-    context = AppContext.cx();
+    context = AppContext.GetCurrent();
     StartPosition = FormStartPosition.CenterParent;
   }
 
@@ -82,7 +82,7 @@ public sealed class LoginOptionsDialog : Form
 
   private void ReplaceProductName(Control control)
   {
-    control.Text = control.Text.Replace(ResourceStrings.GetString(2015092387), AppInfo.eh());
+    control.Text = control.Text.Replace(ResourceStrings.GetString(2015092387), AppInfo.GetProductName());
   }
 
   /// <summary>
@@ -330,8 +330,8 @@ public sealed class LoginOptionsDialog : Form
       ReplaceProductName(expiredLabel);
       ReplaceProductName(trialRadioButton);
       ReplaceProductName(purchaseRadioButton);
-      Text = string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015092435), new object[] { Text, AppInfo.er() });
-      if (context.cz())
+      Text = string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015092435), new object[] { Text, AppInfo.GetVersion() });
+      if (context.IsLicensed())
       {
         nameTextBox.Text = context.da();
         keyTextBox.Text = context.db();

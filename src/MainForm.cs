@@ -489,7 +489,7 @@ internal sealed partial class MainForm : Form
         }
 
         // Only the windows currently matching the filter are closed, and only after a Yes.
-        DialogResult result = MessageBox.Show(this, string.Format(CultureInfo.CurrentCulture, "Really attempt to close the {0} windows listed?", filteredWindows.Count), AppInfo.GetDisplayName(), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+        DialogResult result = MessageBox.Show(this, string.Format(CultureInfo.CurrentCulture, "Really attempt to close the {0} windows listed?", filteredWindows.Count), AppInfo.GetProductName(), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
 
         if (result == DialogResult.Yes)
         {
@@ -663,7 +663,7 @@ internal sealed partial class MainForm : Form
 
     private void touchModeCloseButton_Click(object sender, EventArgs e)
     {
-        MessageBox.Show(this, "Touch-friendly mode. The button to the right of this text box keeps things tidy.", AppInfo.GetDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+        MessageBox.Show(this, "Touch-friendly mode. The button to the right of this text box keeps things tidy.", AppInfo.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
         this.ActiveControl = textInput;
     }
 

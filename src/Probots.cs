@@ -915,7 +915,7 @@ internal static class LogConfigurator
     private static void ConfigureRollingFile()
     {
         // The format string receives the product name as its only argument.
-        string logPath = AppInfo.ResolveDataPath(string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015094018), AppInfo.GetProductName()), true);
+        string logPath = AppInfo.GetDataFilePath(string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015094018), AppInfo.GetProductName()), true);
         RollingFileAppender appender = new RollingFileAppender();
         appender.File = logPath;
         // 10,240,000 bytes, about 9.8 MiB, per file. With two backups, at most three log files
@@ -1186,6 +1186,16 @@ internal class ActivationBase : IStorage
     private int flushCount;
 
     public virtual bool IsActivated()
+    {
+        return false;
+    }
+
+    public virtual bool IsEnabled()
+    {
+        return false;
+    }
+
+    public virtual bool __neba2ae702a3c061f31128eae()
     {
         return false;
     }

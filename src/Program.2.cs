@@ -34,7 +34,7 @@ internal static class Program {
                 logger.DebugFormat(ResourceStrings.GetString(2015087698), AppInfo.GetVersion(), CultureInfo.CurrentCulture.Name, Environment.Version);
                 // The trial length passed here is 31 days.
                 LicenseSettings settings = new LicenseSettings(ResourceStrings.GetString(2015087730), ResourceStrings.GetString(2015087723), ResourceStrings.GetString(2015088538), AppInfo.GetDataFilePath(ResourceStrings.GetString(2015088480), true), 31, LicenseSettings.LicenseOption.Default);
-                AppContext.SetState(new AppState(new ServiceBinding(new FallbackRegistrySettings(AppInfo.GetRegistryPath(), string.Empty), ServiceBinding.ConfigurationSource.Default, ServiceBinding.HandlerBase.Default, settings)));
+                AppContext.SetState(new AppState(new ServiceBinding(new FallbackRegistrySettings(AppInfo.GetRegistryKey(), string.Empty), ServiceBinding.ConfigurationSource.Default, ServiceBinding.HandlerBase.Default, settings)));
                 if (options.IsDump()) {
                         AppContext.GetState().Dump();
                         return;

@@ -27,6 +27,19 @@ internal sealed class TimingReport {
         return builder.ToString();
     }
 
+    /// <summary>
+    /// Records the name with the milliseconds since the previous mark, or since the report began.
+    /// </summary>
+    internal void Mark(string name) {
+        TimingReport.TimingEntry entry = new TimingReport.TimingEntry();
+        entry.SetName(name);
+        lock (syncRoot) {
+            entry.SetElapsed(startupWatch.ElapsedMilliseconds);
+            startupWatch.Restart();
+            entries.Add(entry);
+        }
+    }
+
     private void StartTimers() {
         {
             startupWatch.Start();
@@ -252,7 +265,7 @@ internal static class WindowEnumerator {
                 accepted = entry.ph(handle);
                 stopwatch.Stop();
                 if (stopwatch.ElapsedMilliseconds > 1L) {
-                    Log.DebugFormat(ResourceStrings.GetString(2015085007), new object[]{entry.ow(), entry.pc(), entry.ou(), stopwatch.ElapsedMilliseconds});
+                    Log.DebugFormat(ResourceStrings.GetString(2015085007), new object[]{entry.getTitle(), entry.getProcessName(), entry.getHandle(), stopwatch.ElapsedMilliseconds});
                 }
                 if (accepted) {
                     Matches.Add(entry);
