@@ -19,7 +19,10 @@ sealed class HotKeyManager : NativeWindow, IDisposable
 
     internal HotKeyManager()
     {
-        CreateHandle(new CreateParams());
+        // An empty caption rather than none, which Mono's window creation cannot take.
+        CreateParams createParams = new CreateParams();
+        createParams.Caption = string.Empty;
+        CreateHandle(createParams);
     }
 
     internal void AddHotKeyPressedHandler(EventHandler<HotKeyEventArgs> handler)
@@ -91,7 +94,16 @@ sealed class HotKeyManager : NativeWindow, IDisposable
 
     public void Dispose()
     {
-        DestroyHandle();
+        try
+        {
+            DestroyHandle();
+        }
+        catch (InvalidCastException)
+        {
+            // Mono's X11 driver takes every window for a control's and cannot destroy a plain
+            // NativeWindow; detach it instead, leaving the hidden window to the process's end.
+            ReleaseHandle();
+        }
     }
 
     [DllImport("user32.dll")]
