@@ -10,7 +10,6 @@ using JumpToWindow.Properties;
 /// </summary>
 sealed class AboutForm : Form
 {
-    IContainer components;
     Label hotKeyLabel;
     CheckBox ctrlCheckBox;
     CheckBox altCheckBox;
@@ -83,15 +82,6 @@ sealed class AboutForm : Form
 
         // Saving makes the running controller re-register the hot key and sync the Run key.
         properties.Save();
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && (components != null))
-        {
-            components.Dispose();
-        }
-        base.Dispose(disposing);
     }
 
     void InitializeComponent()

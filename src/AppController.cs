@@ -122,6 +122,8 @@ sealed class AppController : IDisposable
             hotKeysHandler.ReleaseHandle(HotKeyId);
             hotKeysHandler.Dispose();
             hotKeysHandler = null;
+            // A later save has no hot key left to re-register.
+            Settings.Default.SettingsSaving -= Settings_SettingsSaving;
         }
     }
 

@@ -56,7 +56,7 @@ internal static class AppInfo
     /// </summary>
     internal static string GetDataFilePath(string name, bool create)
     {
-        string folder = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), companyName), productName);
+        string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), companyName, productName);
         if (create)
         {
             Directory.CreateDirectory(folder);

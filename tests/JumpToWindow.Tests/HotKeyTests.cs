@@ -31,10 +31,6 @@ namespace JumpToWindow.Tests
         {
             if (controller != null)
             {
-                // Start subscribes the controller to the process-wide settings for the program's
-                // lifetime; detach it so later tests' saves do not reach a disposed one.
-                Settings.Default.SettingsSaving -= (SettingsSavingEventHandler)Delegate.CreateDelegate(
-                    typeof(SettingsSavingEventHandler), controller, "Settings_SettingsSaving");
                 controller.Dispose();
             }
             Settings.Default.Reset();
