@@ -99,8 +99,9 @@ internal sealed class AboutDialog2 : Form
     else
     {
       // Rescales the extracted icon to 64x64 (0x40 by 0x40) to match the picture box. The
-      // temporary icon is disposed and the bitmap is kept.
-      using (Icon appIcon = new Icon(Icon.ExtractAssociatedIcon(Assembly.GetExecutingAssembly().Location), 0x40, 0x40))
+      // extracted and rescaled icons are disposed and the bitmap is kept.
+      using (Icon associatedIcon = Icon.ExtractAssociatedIcon(Assembly.GetExecutingAssembly().Location))
+      using (Icon appIcon = new Icon(associatedIcon, 0x40, 0x40))
       {
         logoPictureBox.Image = appIcon.ToBitmap();
       }
