@@ -1,277 +1,83 @@
-internal sealed class TimingReport {
-    private readonly object syncRoot = new object();
-    private System.Diagnostics.Stopwatch startupWatch = new System.Diagnostics.Stopwatch();
-    private System.Diagnostics.Stopwatch totalWatch = new System.Diagnostics.Stopwatch();
-    private System.Collections.Generic.List<TimingReport.TimingEntry> entries = new System.Collections.Generic.List<TimingReport.TimingEntry>();
+using System;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using log4net;
 
-    internal TimingReport() {
-        StartTimers();
-    }
-
-    internal string BuildReport() {
-        System.Text.StringBuilder builder = new System.Text.StringBuilder();
-        object lockObject = syncRoot;
-        System.Threading.Monitor.Enter(lockObject);
-        try {
-            foreach (TimingReport.TimingEntry entry in entries) {
-                AppendEntry(entry, ref builder);
-            }
-        }
-        finally {
-            System.Threading.Monitor.Exit(lockObject);
-        }
-        TimingReport.TimingEntry total = new TimingReport.TimingEntry();
-        total.SetName(ResourceStrings.GetString(2015090164));
-        total.SetElapsed(totalWatch.ElapsedMilliseconds);
-        AppendEntry(total, ref builder);
-        return builder.ToString();
-    }
-
-    /// <summary>
-    /// Records the name with the milliseconds since the previous mark, or since the report began.
-    /// </summary>
-    internal void Mark(string name) {
-        TimingReport.TimingEntry entry = new TimingReport.TimingEntry();
-        entry.SetName(name);
-        lock (syncRoot) {
-            entry.SetElapsed(startupWatch.ElapsedMilliseconds);
-            startupWatch.Restart();
-            entries.Add(entry);
-        }
-    }
-
-    private void StartTimers() {
-        {
-            startupWatch.Start();
-        }
-        {
-            totalWatch.Start();
-        }
-    }
-
-    private static void AppendEntry(TimingReport.TimingEntry entry, ref System.Text.StringBuilder builder) {
-        builder.Append(entry.GetName());
-        builder.Append(ResourceStrings.GetString(2015090157));
-        builder.Append(entry.GetElapsed().ToString());
-        builder.Append(ResourceStrings.GetString(2015090146));
-    }
-
-    private sealed class TimingEntry {
-        private string name;
-        private long elapsed;
-
-        internal string GetName() {
-            {
-                return name;
-            }
-        }
-
-        internal void SetName(string value) {
-            name = value;
-        }
-
-        internal long GetElapsed() {
-            {
-                return elapsed;
-            }
-        }
-
-        internal void SetElapsed(long value) {
-            elapsed = value;
-        }
-    }
-}
-
-[System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-[System.Diagnostics.DebuggerNonUserCode]
-internal sealed class ImageResources {
-    private static System.Resources.ResourceManager resourceManager;
-    private static System.Globalization.CultureInfo resourceCulture;
-
-    internal static System.Resources.ResourceManager GetResourceManager() {
-        if (resourceManager == null) {
-            resourceManager = new System.Resources.ResourceManager(ResourceStrings.GetString(2015088826), typeof(ImageResources).Assembly);
-        }
-        return resourceManager;
-    }
-
-    internal static System.Globalization.CultureInfo GetCulture() {
-        return resourceCulture;
-    }
-
-    internal static void SetCulture(System.Globalization.CultureInfo value) {
-        resourceCulture = value;
-    }
-
-    internal static System.Drawing.Bitmap GetBitmapOne() {
-        return (System.Drawing.Bitmap)GetResourceManager().GetObject(ResourceStrings.GetString(2015088817), resourceCulture);
-    }
-
-    internal static System.Drawing.Bitmap GetBitmapTwo() {
-        return (System.Drawing.Bitmap)GetResourceManager().GetObject(ResourceStrings.GetString(2015088803), resourceCulture);
-    }
-
-    internal static System.Drawing.Bitmap GetBitmapThree() {
-        return (System.Drawing.Bitmap)GetResourceManager().GetObject(ResourceStrings.GetString(2015088857), resourceCulture);
-    }
-
-    internal static System.Drawing.Bitmap GetBitmapFour() {
-        return (System.Drawing.Bitmap)GetResourceManager().GetObject(ResourceStrings.GetString(2015088844), resourceCulture);
-    }
-
-    internal static System.Drawing.Icon GetIcon() {
-        return (System.Drawing.Icon)GetResourceManager().GetObject(ResourceStrings.GetString(2015088895), resourceCulture);
-    }
-}
-
-internal sealed class MeasurementRecord {
-    private string title;
-    private float weight;
-    private int count;
-    private int index;
-    private bool enabled;
-    private bool visible;
-    private bool locked;
-
-    internal string GetTitle() {
-        {
-            return title;
-        }
-    }
-
-    internal void SetTitle(string value) {
-        title = value;
-    }
-
-    internal float GetWeight() {
-        {
-            return weight;
-        }
-    }
-
-    internal void SetWeight(float value) {
-        weight = value;
-    }
-
-    internal int GetCount() {
-        {
-            return count;
-        }
-    }
-
-    internal void SetCount(int value) {
-        count = value;
-    }
-
-    internal int GetIndex() {
-        {
-            return index;
-        }
-    }
-
-    internal void SetIndex(int value) {
-        index = value;
-    }
-
-    internal bool GetEnabled() {
-        {
-            return enabled;
-        }
-    }
-
-    internal void SetEnabled(bool value) {
-        enabled = value;
-    }
-
-    internal bool GetVisible() {
-        {
-            return visible;
-        }
-    }
-
-    internal void SetVisible(bool value) {
-        visible = value;
-    }
-
-    internal bool GetLocked() {
-        {
-            return locked;
-        }
-    }
-
-    internal void SetLocked(bool value) {
-        locked = value;
-    }
-
-    public override bool Equals(object obj) {
-        MeasurementRecord other = obj as MeasurementRecord;
-        if (other != null) {
-            if (GetTitle() == other.GetTitle()) {
-                if (GetWeight() == other.GetWeight()) {
-                    if (GetCount() == other.GetCount()) {
-                        if (GetIndex() == other.GetIndex()) {
-                            if (GetEnabled() == other.GetEnabled()) {
-                                if (GetVisible() == other.GetVisible()) {
-                                    return GetLocked() == other.GetLocked();
-                                }
-                            }
+/// <summary>
+/// Entry point: sets product details, handles command-line modes, checks the runtime, sets up
+/// logging and license state, then runs the single instance UI.
+/// </summary>
+internal static class Program {
+        [STAThread]
+        private static void Main(string[] args) {
+                AppInfo.SetProductName(ResourceStrings.GetString(2015087832));
+                AppInfo.SetCompanyName(ResourceStrings.GetString(2015086468));
+                AppInfo.SetUpdateUrl(SystemHelper.AppendParameter(ResourceStrings.GetString(2015087818), ResourceStrings.GetString(2015087635), AppInfo.GetVersion()));
+                AppInfo.SetHomeUrl(SystemHelper.AppendParameter(ResourceStrings.GetString(2015087627), ResourceStrings.GetString(2015087635), AppInfo.GetVersion()));
+                AppInitializer.Initialize();
+                CommandLineOptions options = new CommandLineOptions(args);
+                // This option only registers the product to run at startup and exits without
+                // showing any UI.
+                if (options.IsVerbose()) {
+                        SystemHelper.SetRunOnStartup(AppInfo.GetProductName(), true);
+                        return;
+                }
+                // The dump mode skips the runtime check so state can be dumped even when the check
+                // would fail.
+                if (!options.IsDump() && IsFrameworkMissing(AppInfo.GetProductName())) {
+                        return;
+                }
+                LogConfigurator.Initialize();
+                ILog logger = LogManager.GetLogger(ResourceStrings.GetString(2015087708));
+                logger.DebugFormat(ResourceStrings.GetString(2015087698), AppInfo.GetVersion(), CultureInfo.CurrentCulture.Name, Environment.Version);
+                // The trial length passed here is 31 days.
+                LicenseSettings settings = new LicenseSettings(ResourceStrings.GetString(2015087730), ResourceStrings.GetString(2015087723), ResourceStrings.GetString(2015088538), AppInfo.GetDataFilePath(ResourceStrings.GetString(2015088480), true), 31, LicenseSettings.LicenseOption.Default);
+                AppContext.SetState(new AppState(new ServiceBinding(new FallbackRegistrySettings(AppInfo.GetRegistryKey(), string.Empty), ServiceBinding.ConfigurationSource.Default, ServiceBinding.HandlerBase.Default, settings)));
+                if (options.IsDump()) {
+                        AppContext.GetState().Dump();
+                        return;
+                }
+                bool createdNew = true;
+                // The named mutex is owned from creation, so a second process sees createdNew
+                // false and exits after a message box.
+                using (Mutex mutex = new Mutex(true, ResourceStrings.GetString(2015088271), out createdNew)) {
+                        if (!createdNew) {
+                                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(2015088257), AppInfo.GetProductName()), AppInfo.GetProductName());
+                                return;
                         }
-                    }
+                        Application.EnableVisualStyles();
+                        Application.SetCompatibleTextRenderingDefault(false);
+                        using (AppController controller = new AppController()) {
+                                if (controller.Start(options)) {
+                                        // Memory is trimmed once after startup work, before the
+                                        // message loop begins.
+                                        SystemHelper.TrimMemory();
+                                        Application.Run(new MainForm2(controller));
+                                        // The hotkey is stopped after Run returns, while the
+                                        // controller is still alive and before it is disposed.
+                                        controller.StopHotKey();
+                                }
+                        }
+                        logger.DebugFormat(ResourceStrings.GetString(2015088341), AppInfo.GetVersion());
+                        // Keeps the mutex reachable until shutdown so the single instance lock is
+                        // never collected early.
+                        GC.KeepAlive(mutex);
                 }
-            }
         }
-        return false;
-    }
-
-    public override int GetHashCode() {
-        int hash = (2045332559 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(GetTitle())) * -1521134295;
-        hash = (hash + GetWeight().GetHashCode()) * -1521134295;
-        hash = (hash + GetCount().GetHashCode()) * -1521134295;
-        hash = (hash + GetIndex().GetHashCode()) * -1521134295;
-        hash = (hash + GetEnabled().GetHashCode()) * -1521134295;
-        hash = (hash + GetVisible().GetHashCode()) * -1521134295;
-        return hash + GetLocked().GetHashCode();
-    }
-}
-
-internal static class WindowEnumerator {
-    internal static System.Collections.Generic.List<WindowEntry> EnumerateWindows() {
-        WindowEnumerator.EnumerationState state = new WindowEnumerator.EnumerationState();
-        state.Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2015085027));
-        state.Matches = new System.Collections.Generic.List<WindowEntry>();
-        state.Visited = 0;
-        JumpToWindow.NativeMethods.co callback = new JumpToWindow.NativeMethods.co(state.OnWindowFound);
-        System.Diagnostics.Stopwatch stopwatch = System.Diagnostics.Stopwatch.StartNew();
-        JumpToWindow.NativeMethods.aae(callback, System.IntPtr.Zero);
-        stopwatch.Stop();
-        state.Log.DebugFormat(ResourceStrings.GetString(2015084825), (object)stopwatch.ElapsedMilliseconds, (object)state.Visited);
-        return state.Matches;
-    }
-
-    private sealed class EnumerationState {
-        public int Visited;
-        public log4net.ILog Log;
-        public System.Collections.Generic.List<WindowEntry> Matches;
-
-        internal bool OnWindowFound(System.IntPtr handle, System.IntPtr parameter) {
-            if (handle != System.IntPtr.Zero) {
-                WindowEntry entry;
-                System.Diagnostics.Stopwatch stopwatch;
-                bool accepted;
-                int visited = Visited;
-                Visited = visited + 1;
-                entry = new WindowEntry();
-                stopwatch = System.Diagnostics.Stopwatch.StartNew();
-                accepted = entry.ph(handle);
-                stopwatch.Stop();
-                if (stopwatch.ElapsedMilliseconds > 1L) {
-                    Log.DebugFormat(ResourceStrings.GetString(2015085007), new object[]{entry.getTitle(), entry.getProcessName(), entry.getHandle(), stopwatch.ElapsedMilliseconds});
+        private static bool IsFrameworkMissing(string title) {
+                // Any CLR above version 2 passes; on version 2 a type lookup decides and a missing
+                // type shows a message.
+                if (Environment.Version.Major > 2) {
+                        return false;
                 }
-                if (accepted) {
-                    Matches.Add(entry);
+                if (Type.GetType(ResourceStrings.GetString(2015088380), false) != null) {
+                        return false;
                 }
-            }
-            return true;
+                string message = ResourceStrings.GetString(2015088204);
+                string caption = title;
+                MessageBox.Show(message, caption);
+                return true;
         }
-    }
 }

@@ -22,32 +22,3 @@ internal static class IntegrityChecker
         return 0L;
     }
 }
-
-internal interface IState
-{
-    bool IsReady();
-
-    void Reset2();
-
-    object GetValue();
-}
-
-internal interface IResettable
-{
-    void Clear();
-}
-
-internal interface IValueSource<T> : IState, IResettable
-{
-    new T GetValue();
-}
-
-internal interface IProvider
-{
-    IState CreateState();
-}
-
-internal interface ITypedProvider<T> : IProvider
-{
-    new IValueSource<T> CreateState();
-}

@@ -105,10 +105,10 @@ internal static class SystemHelper
         GC.Collect();
         GC.WaitForPendingFinalizers();
         GC.Collect();
-        NativeMethods2.EmptyWorkingSet(Process.GetCurrentProcess().Handle);
+        NativeMethods.EmptyWorkingSet(Process.GetCurrentProcess().Handle);
     }
 
-    private static class NativeMethods2
+    private static class NativeMethods
     {
         [DllImport("psapi.dll", EntryPoint = "EmptyWorkingSet")]
         internal static extern int EmptyWorkingSet(IntPtr processHandle);

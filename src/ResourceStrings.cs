@@ -1,18 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
-using System.Windows.Forms;
-using Microsoft.Win32;
-using log4net.Appender;
-using log4net.Config;
-using log4net.Layout;
 
 internal static partial class ResourceStrings
 {
@@ -226,14 +220,14 @@ internal static partial class ResourceStrings
                 int sequenceSeed = accumulator;
                 IntSequences.IntSequence sequence = new IntSequences.IntSequence((-676700828 ^ baseA) - baseB);
                 sequence.seed = sequenceSeed;
-                IValueSource<int> values = ((ITypedProvider<int>)sequence).CreateState();
-                // The finally block clears the enumerator even if GetValue or IsReady throws
+                IEnumerator<int> values = ((IEnumerable<int>)sequence).GetEnumerator();
+                // The finally block disposes the enumerator even if MoveNext or Current throws
                 // partway through the fold.
                 try
                 {
-                    while (values.IsReady())
+                    while (values.MoveNext())
                     {
-                        int item = values.GetValue();
+                        int item = values.Current;
                         accumulator ^= carry + item;
                         carry += accumulator >> 3;
                     }
@@ -242,7 +236,7 @@ internal static partial class ResourceStrings
                 {
                     if (values != null)
                     {
-                        values.Clear();
+                        values.Dispose();
                     }
                 }
 
@@ -781,11 +775,11 @@ internal static partial class ResourceStrings
 internal static class IntSequences
 {
     internal sealed class IntSequence
-        : ITypedProvider<int>
-        , IProvider
-        , IValueSource<int>
-        , IResettable
-        , IState
+        : IEnumerable<int>
+        , IEnumerable
+        , IEnumerator<int>
+        , IDisposable
+        , IEnumerator
     {
         private int state;
         private int current;
@@ -801,16 +795,16 @@ internal static class IntSequences
         }
 
         [DebuggerHidden]
-        void IResettable.Clear()
+        void IDisposable.Dispose()
         {
         }
 
         /// <summary>
         /// Yields seven fixed values in order. The third and fifth are XORed with mask, which is
-        /// the seed copied in CreateState. After the seventh call it returns false and stays
+        /// the seed copied in GetEnumerator. After the seventh call it returns false and stays
         /// finished.
         /// </summary>
-        bool IState.IsReady()
+        bool IEnumerator.MoveNext()
         {
             switch (state)
             {
@@ -857,27 +851,33 @@ internal static class IntSequences
             }
         }
 
-        [DebuggerHidden]
-        int IValueSource<int>.GetValue()
+        int IEnumerator<int>.Current
         {
-            return current;
+            [DebuggerHidden]
+            get
+            {
+                return current;
+            }
         }
 
         [DebuggerHidden]
-        void IState.Reset2()
+        void IEnumerator.Reset()
         {
             // Restarting is not supported. A new sequence must be created instead.
             throw new NotSupportedException();
         }
 
-        [DebuggerHidden]
-        object IState.GetValue()
+        object IEnumerator.Current
         {
-            return current;
+            [DebuggerHidden]
+            get
+            {
+                return current;
+            }
         }
 
         [DebuggerHidden]
-        IValueSource<int> ITypedProvider<int>.CreateState()
+        IEnumerator<int> IEnumerable<int>.GetEnumerator()
         {
             IntSequence sequence;
             // The same instance is reused only when it is in state -2 and still on the creating
@@ -898,365 +898,9 @@ internal static class IntSequences
         }
 
         [DebuggerHidden]
-        IState IProvider.CreateState()
+        IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((ITypedProvider<int>)this).CreateState();
+            return ((IEnumerable<int>)this).GetEnumerator();
         }
-    }
-}
-
-internal static class LogConfigurator
-{
-    internal static void Initialize()
-    {
-        ConfigureRollingFile();
-    }
-
-    private static void ConfigureRollingFile()
-    {
-        // The format string receives the product name as its only argument.
-        string logPath = AppInfo.GetDataFilePath(string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015094018), AppInfo.GetProductName()), true);
-        RollingFileAppender appender = new RollingFileAppender();
-        appender.File = logPath;
-        // 10,240,000 bytes, about 9.8 MiB, per file. With two backups, at most three log files
-        // exist at once.
-        appender.MaxFileSize = 10240000L;
-        appender.MaxSizeRollBackups = 2;
-        appender.RollingStyle = RollingFileAppender.RollingMode.Size;
-        appender.Layout = new PatternLayout(ResourceStrings.GetString(2015094065));
-        appender.Encoding = Encoding.UTF8;
-        appender.ActivateOptions();
-        BasicConfigurator.Configure(appender);
-    }
-}
-
-internal sealed class MessageBlockingWindow : NativeWindow
-{
-    protected override void WndProc(ref Message m)
-    {
-        // 0x0008 is WM_KILLFOCUS. It is swallowed, so default processing never sees the window
-        // losing focus. All other messages pass through.
-        if (m.Msg != 0x0008)
-        {
-            base.WndProc(ref m);
-        }
-    }
-}
-
-public sealed class OverlayForm
-    : Form
-{
-    private IContainer components;
-
-    public OverlayForm()
-    {
-        InitializeComponent();
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && (components != null))
-        {
-            components.Dispose();
-        }
-
-        base.Dispose(disposing);
-    }
-
-    private void InitializeComponent()
-    {
-        this.SuspendLayout();
-
-        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-
-        ClientSize = new System.Drawing.Size(284, 262);
-        ControlBox = false;
-        FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-        MaximizeBox = false;
-        MinimizeBox = false;
-        this.Name = ResourceStrings.GetString(2015090077);
-        Opacity = 0.8d;
-
-        ShowIcon = false;
-        ShowInTaskbar = false;
-        SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-        this.Text = ResourceStrings.GetString(2015090077);
-        this.ResumeLayout(false);
-    }
-}
-
-/// <summary>
-/// Fixed empty implementation. It reports no value, returns null for label and caption, and ignores
-/// SetCaption.
-/// </summary>
-internal sealed class NullContentSource
-    : ITextSettings
-{
-    public string GetLabel()
-    {
-        return null;
-    }
-
-    [SpecialName]
-    public string GetCaption()
-    {
-        return null;
-    }
-
-    public void SetCaption(string caption)
-    {
-    }
-
-    public bool HasValue()
-    {
-        return false;
-    }
-}
-
-internal sealed class RegistryReader
-{
-    private readonly string keyPath;
-    private readonly RegistryKey key;
-
-    internal RegistryReader(RegistryKey parent, string keyPath)
-    {
-        this.keyPath = keyPath;
-        // OpenSubKey returns null for a missing key. Every method then returns null instead of
-        // throwing.
-        this.key = parent.OpenSubKey(keyPath);
-    }
-
-    public object GetValue(string name)
-    {
-        object o = null;
-        if (key != null)
-        {
-            o = key.GetValue(name);
-        }
-
-        return o;
-    }
-
-    /// <summary>
-    /// Reads values named from the format string plus an index, starting at 1. It stops at the
-    /// first missing or non-string value, or after 1000. Returns null rather than an empty array
-    /// when nothing is found or the key is missing.
-    /// </summary>
-    public string[] ReadIndexedValues(string subKeyName, string name)
-    {
-        RegistryKey k;
-        int i;
-        List<string> list;
-        string s;
-        string[] str = null;
-
-        bool openedSubKey = false;
-
-        if (key != null)
-        {
-            if (!string.IsNullOrEmpty(subKeyName))
-            {
-                k = key.OpenSubKey(subKeyName);
-                openedSubKey = true;
-            }
-            else
-            {
-                k = key;
-            }
-        }
-        else
-        {
-            k = key;
-        }
-
-        if (k != null)
-        {
-            list = new List<string>();
-            for (i = 1; i <= 1000; ++i)
-            {
-                s = null;
-                string b = string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(2015090115),
-                    name, i);
-
-                try
-                {
-                    // A value of another registry type makes the cast throw. That is caught and
-                    // treated like a missing value, which ends the list.
-                    s = (string)k.GetValue(b);
-                }
-                catch (Exception)
-                {
-                }
-
-                if (s == null)
-                    break;
-
-                list.Add(s);
-            }
-            // Only a subkey opened here is closed. The shared key stays open until Close.
-            if (openedSubKey)
-            {
-                k.Close();
-            }
-
-            if (list.Count > 0)
-            {
-                str = list.ToArray();
-            }
-        }
-        return str;
-    }
-
-    public void Close()
-    {
-        if (key != null)
-        {
-            key.Close();
-        }
-    }
-}
-
-internal sealed class CommandLineOptions
-{
-    private bool verbose;
-    private bool silent;
-    private bool dump;
-
-    internal CommandLineOptions(string[] args)
-    {
-        SetVerbose(false);
-        SetSilent(false);
-        SetDump(false);
-        // Matching is exact and case-insensitive. Unknown arguments are ignored, and repeating a
-        // switch has no further effect.
-        foreach (string arg in args)
-        {
-            if (arg.Equals(ResourceStrings.GetString(2015089009), StringComparison.OrdinalIgnoreCase))
-            {
-                SetVerbose(true);
-                continue;
-            }
-            if (arg.Equals(ResourceStrings.GetString(2015088792), StringComparison.OrdinalIgnoreCase))
-            {
-                SetSilent(true);
-                continue;
-            }
-            if (arg.Equals(ResourceStrings.GetString(2015088772), StringComparison.OrdinalIgnoreCase))
-            {
-                SetDump(true);
-                continue;
-            }
-        }
-    }
-
-    internal bool IsVerbose()
-    {
-        return verbose;
-    }
-
-    internal void SetVerbose(bool value)
-    {
-        verbose = value;
-    }
-
-    internal bool IsSilent()
-    {
-        return silent;
-    }
-
-    internal void SetSilent(bool value)
-    {
-        silent = value;
-    }
-
-    internal bool IsDump()
-    {
-        return dump;
-    }
-
-    internal void SetDump(bool value)
-    {
-        dump = value;
-    }
-}
-
-internal class ActivationBase : IStorage
-{
-    protected string userName, licenseKey;
-    private int flushCount;
-
-    public virtual bool IsActivated()
-    {
-        return false;
-    }
-
-    public virtual bool IsEnabled()
-    {
-        return false;
-    }
-
-    public virtual bool __neba2ae702a3c061f31128eae()
-    {
-        return false;
-    }
-
-    public virtual string GetDisplayName()
-    {
-        return string.Empty;
-    }
-
-    public virtual string GetName()
-    {
-        return string.Empty;
-    }
-
-    public virtual string GetPath()
-    {
-        return ResourceStrings.GetString(2015093367);
-    }
-
-    public ActivationResult Activate(string user, string key)
-    {
-        // Any key of exactly six characters is accepted and stored, with no check of its content.
-        // A null key throws.
-        if (key.Length == 6)
-        {
-            userName = user;
-
-            licenseKey = key;
-            return new ActivationResult(true, string.Empty);
-        }
-        return new ActivationResult(false, ResourceStrings.GetString(2015093354));
-    }
-
-    public bool Exists(string value)
-    {
-        return value.Length == 6;
-    }
-
-    /// <summary>
-    /// Always reports unsaved changes.
-    /// </summary>
-    public bool IsDirty()
-    {
-        return true;
-    }
-
-    public virtual uint GetFlags()
-    {
-        return 0u;
-    }
-
-    /// <summary>
-    /// Flush only counts calls, and GetCount returns that count.
-    /// </summary>
-    public void Flush()
-    {
-        flushCount++;
-    }
-
-    public int GetCount()
-    {
-        return flushCount;
     }
 }
