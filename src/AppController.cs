@@ -246,28 +246,28 @@ sealed class AppController : IDisposable
         }
     }
 
-    MeasurementRecord GetJumpToRuntimeData()
+    JumpToRuntimeData GetJumpToRuntimeData()
     {
         Settings properties = Settings.Default;
 
-        MeasurementRecord runtimeData = new MeasurementRecord();
-        runtimeData.SetTitle(properties.FindPlc);
-        runtimeData.SetWeight(properties.LVFontSize);
+        JumpToRuntimeData runtimeData = new JumpToRuntimeData();
+        runtimeData.SetPlacement(properties.FindPlc);
+        runtimeData.SetFontSize(properties.LVFontSize);
         // Opacity is stored as a decimal; Decimal.ToInt32 truncates toward zero, so 85.7 becomes
         // 85.
-        runtimeData.SetCount(Decimal.ToInt32(properties.JumpToWindowFormOpacity));
-        runtimeData.SetIndex(properties.AutoPreviewDelay);
-        runtimeData.SetEnabled(properties.EnableAutoPreview);
-        runtimeData.SetVisible(properties.EnableAutoPreviewRDP);
-        runtimeData.SetLocked(properties.CenterOnActiveMonitor);
+        runtimeData.SetOpacity(Decimal.ToInt32(properties.JumpToWindowFormOpacity));
+        runtimeData.SetAutoPreviewDelay(properties.AutoPreviewDelay);
+        runtimeData.SetEnableAutoPreview(properties.EnableAutoPreview);
+        runtimeData.SetEnableAutoPreviewRdp(properties.EnableAutoPreviewRDP);
+        runtimeData.SetCenterOnActiveMonitor(properties.CenterOnActiveMonitor);
         return runtimeData;
     }
 
     /// <summary>
-    /// Only title, weight and count are written back; the preview and centering settings are read
-    /// but never saved here. Null means nothing changed and skips the save.
+    /// Only placement, font size and opacity are written back; the preview and centering settings
+    /// are read but never saved here. Null means nothing changed and skips the save.
     /// </summary>
-    void SetJumpToRuntimeData(MeasurementRecord runtimeData)
+    void SetJumpToRuntimeData(JumpToRuntimeData runtimeData)
     {
         if (runtimeData == null)
         {
@@ -276,9 +276,9 @@ sealed class AppController : IDisposable
 
         Settings properties = Settings.Default;
 
-        properties.FindPlc = runtimeData.GetTitle();
-        properties.LVFontSize = runtimeData.GetWeight();
-        properties.JumpToWindowFormOpacity = runtimeData.GetCount();
+        properties.FindPlc = runtimeData.GetPlacement();
+        properties.LVFontSize = runtimeData.GetFontSize();
+        properties.JumpToWindowFormOpacity = runtimeData.GetOpacity();
 
         // Save them.
         properties.Save();

@@ -10,9 +10,9 @@ internal sealed partial class MainForm : Form
 {
     private const int WM_KEYDOWN = 0x100;
 
-    private MeasurementRecord settings;
-    private MeasurementRecord homeSettings; // Settings when the user first opens the UI
-    private MeasurementRecord lastUsedSettings; // Settings last time the user used the UI
+    private JumpToRuntimeData settings;
+    private JumpToRuntimeData homeSettings; // Settings when the user first opens the UI
+    private JumpToRuntimeData lastUsedSettings; // Settings last time the user used the UI
     private List<WindowEntry> windows = new List<WindowEntry>();
     private List<WindowEntry> filteredWindows;
     private MessageBlockingWindow messageBlocker;
@@ -28,7 +28,7 @@ internal sealed partial class MainForm : Form
 
     #region Construction
 
-    internal MainForm(MeasurementRecord options)
+    internal MainForm(JumpToRuntimeData options)
     {
         log.DebugFormat("Create MainWindow");
 
@@ -54,7 +54,7 @@ internal sealed partial class MainForm : Form
     /// Returns null when nothing changed since the form loaded, so callers save settings only on a
     /// real change. Valid only after Load and FormClosing have filled both snapshots.
     /// </summary>
-    internal MeasurementRecord GetChangedSnapshot()
+    internal JumpToRuntimeData GetChangedSnapshot()
     {
         if (lastUsedSettings.Equals(homeSettings))
         {
@@ -64,38 +64,38 @@ internal sealed partial class MainForm : Form
         return lastUsedSettings;
     }
 
-    private void ApplySettings(MeasurementRecord options)
+    private void ApplySettings(JumpToRuntimeData options)
     {
-        // A locked placement, or one that cannot be restored, falls back to centring the form.
-        if (options.GetLocked() || !WindowApi.RestorePlacement(this.Handle, options.GetTitle()))
+        // Centring on the active monitor, or a placement that cannot be restored, centres the form.
+        if (options.GetCenterOnActiveMonitor() || !WindowApi.RestorePlacement(this.Handle, options.GetPlacement()))
         {
             CenterToScreen();
         }
 
-        SetFontSize(options.GetWeight());
-        SetCurrentTransparency(options.GetCount());
+        SetFontSize(options.GetFontSize());
+        SetCurrentTransparency(options.GetOpacity());
 
         // The scan delay is held to 0..10000 ms, so a stored -5 becomes 0 and 20000 becomes 10000.
         // It is read from the settings field, not from the options argument.
-        scanTimeoutMs = Math.Min(10000, Math.Max(0, settings.GetIndex()));
+        scanTimeoutMs = Math.Min(10000, Math.Max(0, settings.GetAutoPreviewDelay()));
         // Remote sessions use a separate flag for whether the overlay highlight is enabled.
-        highlightEnabled = System.Windows.Forms.SystemInformation.TerminalServerSession ? this.settings.GetVisible() : this.settings.GetEnabled();
+        highlightEnabled = System.Windows.Forms.SystemInformation.TerminalServerSession ? this.settings.GetEnableAutoPreviewRdp() : this.settings.GetEnableAutoPreview();
     }
 
     /// <summary>
     /// Captures the live placement, font size and opacity; the remaining fields are copied from the
     /// settings the form was created with.
     /// </summary>
-    private MeasurementRecord GetCurrentOptions()
+    private JumpToRuntimeData GetCurrentOptions()
     {
-        MeasurementRecord options = new MeasurementRecord();
-        options.SetTitle(WindowApi.GetPlacement(this.Handle));
-        options.SetWeight(windowsListView.Font.Size);
-        options.SetCount(GetCurrentTransparency());
-        options.SetIndex(this.settings.GetIndex());
-        options.SetEnabled(this.settings.GetEnabled());
-        options.SetVisible(this.settings.GetVisible());
-        options.SetLocked(this.settings.GetLocked());
+        JumpToRuntimeData options = new JumpToRuntimeData();
+        options.SetPlacement(WindowApi.GetPlacement(this.Handle));
+        options.SetFontSize(windowsListView.Font.Size);
+        options.SetOpacity(GetCurrentTransparency());
+        options.SetAutoPreviewDelay(this.settings.GetAutoPreviewDelay());
+        options.SetEnableAutoPreview(this.settings.GetEnableAutoPreview());
+        options.SetEnableAutoPreviewRdp(this.settings.GetEnableAutoPreviewRdp());
+        options.SetCenterOnActiveMonitor(this.settings.GetCenterOnActiveMonitor());
         return options;
     }
 
@@ -535,7 +535,7 @@ internal sealed partial class MainForm : Form
     private bool isTransparencyAllowed()
     {
         // The stored flag allows transparency even in a remote session.
-        if (this.settings.GetVisible())
+        if (this.settings.GetEnableAutoPreviewRdp())
         {
             return true;
         }

@@ -10,15 +10,10 @@ internal sealed class TimingReport {
 
     internal string BuildReport() {
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-        object lockObject = syncRoot;
-        System.Threading.Monitor.Enter(lockObject);
-        try {
+        lock (syncRoot) {
             foreach (TimingReport.TimingEntry entry in entries) {
                 AppendEntry(entry, ref builder);
             }
-        }
-        finally {
-            System.Threading.Monitor.Exit(lockObject);
         }
         TimingReport.TimingEntry total = new TimingReport.TimingEntry();
         total.SetName(ResourceStrings.GetString(2015090164));
@@ -41,12 +36,8 @@ internal sealed class TimingReport {
     }
 
     private void StartTimers() {
-        {
-            startupWatch.Start();
-        }
-        {
-            totalWatch.Start();
-        }
+        startupWatch.Start();
+        totalWatch.Start();
     }
 
     private static void AppendEntry(TimingReport.TimingEntry entry, ref System.Text.StringBuilder builder) {
@@ -61,9 +52,7 @@ internal sealed class TimingReport {
         private long elapsed;
 
         internal string GetName() {
-            {
-                return name;
-            }
+            return name;
         }
 
         internal void SetName(string value) {
@@ -71,9 +60,7 @@ internal sealed class TimingReport {
         }
 
         internal long GetElapsed() {
-            {
-                return elapsed;
-            }
+            return elapsed;
         }
 
         internal void SetElapsed(long value) {

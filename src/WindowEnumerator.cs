@@ -8,7 +8,7 @@ internal static class WindowEnumerator {
         System.Diagnostics.Stopwatch stopwatch = System.Diagnostics.Stopwatch.StartNew();
         JumpToWindow.NativeMethods.EnumWindows(callback, System.IntPtr.Zero);
         stopwatch.Stop();
-        state.Log.DebugFormat(ResourceStrings.GetString(2015084825), (object)stopwatch.ElapsedMilliseconds, (object)state.Visited);
+        state.Log.DebugFormat(ResourceStrings.GetString(2015084825), stopwatch.ElapsedMilliseconds, state.Visited);
         return state.Matches;
     }
 
@@ -22,8 +22,7 @@ internal static class WindowEnumerator {
                 WindowEntry entry;
                 System.Diagnostics.Stopwatch stopwatch;
                 bool accepted;
-                int visited = Visited;
-                Visited = visited + 1;
+                Visited++;
                 entry = new WindowEntry();
                 stopwatch = System.Diagnostics.Stopwatch.StartNew();
                 accepted = entry.ph(handle);
