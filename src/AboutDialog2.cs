@@ -49,7 +49,7 @@ internal sealed class AboutDialog2 : Form
       dialog.SetUrl(link);
       dialog.SetDetails(text);
       dialog.SetIcon(dialogIcon);
-      DialogResult dialogResult = dialog.ShowDialog(owner);
+      dialog.ShowDialog(owner);
       if (null != dialog.GetIcon())
       {
         dialog.GetIcon().Dispose();

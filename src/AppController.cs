@@ -23,7 +23,7 @@ sealed class AppController : IDisposable
 
     DateTime ipcEventTimeStamp;
 
-    static bool _startedPrefs;
+    static bool memoryTrimmed;
 
     internal DateTime GetLastActivatedTime()
     {
@@ -119,7 +119,7 @@ sealed class AppController : IDisposable
         if (hotKeysHandler != null)
         {
             // Release before dispose so the system hot key is freed.
-            hotKeysHandler.ReleaseHandle(HotKeyId);
+            hotKeysHandler.ReleaseHotKey(HotKeyId);
             hotKeysHandler.Dispose();
             hotKeysHandler = null;
             // A later save has no hot key left to re-register.
@@ -141,7 +141,7 @@ sealed class AppController : IDisposable
     void register_hotkeys()
     {
         // Release first so re-registering with the same id does not clash with the old binding.
-        hotKeysHandler.ReleaseHandle(HotKeyId);
+        hotKeysHandler.ReleaseHotKey(HotKeyId);
 
         Settings properties = Settings.Default;
 
@@ -194,14 +194,14 @@ sealed class AppController : IDisposable
         }
 
         // Trims memory once per process, after the first window closes.
-        if (!_startedPrefs)
+        if (!memoryTrimmed)
         {
-            _startedPrefs = true;
+            memoryTrimmed = true;
             SystemHelper.TrimMemory();
         }
     }
 
-    internal static void ShowAboutDialog(IWin32Window win32Window)
+    internal static void ShowPrefsDialog(IWin32Window win32Window)
     {
         // Looks up "PrefsForm" by name; only an open form with that name is activated instead of
         // opening another.
@@ -211,7 +211,7 @@ sealed class AppController : IDisposable
             existingForm.Activate();
             return;
         }
-        using (AboutForm prefsForm = new AboutForm())
+        using (PrefsForm prefsForm = new PrefsForm())
         {
             prefsForm.ShowDialog(win32Window);
         }

@@ -77,7 +77,7 @@ internal static class AppInfo
     /// <summary>
     /// The purchase page.
     /// </summary>
-    internal static string ej()
+    internal static string GetPurchaseUrl()
     {
         return homeUrl;
     }
@@ -85,7 +85,7 @@ internal static class AppInfo
     /// <summary>
     /// The page opened after a successful activation.
     /// </summary>
-    internal static string el()
+    internal static string GetUpdateUrl()
     {
         return updateUrl;
     }

@@ -57,7 +57,7 @@ sealed class HotKeyManager : NativeWindow, IDisposable
         return RegisterHotKey(Handle, id, modifiers, (int)keyCode);
     }
 
-    internal void ReleaseHandle(int id)
+    internal void ReleaseHotKey(int id)
     {
         // Nothing registered under id is no error.
         UnregisterHotKey(Handle, id);

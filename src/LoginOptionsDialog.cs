@@ -141,7 +141,7 @@ public sealed class LoginOptionsDialog : Form
     }
     else if (purchaseRadioButton.Checked)
     {
-      string url = AppInfo.ej();
+      string url = AppInfo.GetPurchaseUrl();
       // The extra query parameter is added only when dh() is true.
       if (context.dh())
       {
@@ -157,7 +157,7 @@ public sealed class LoginOptionsDialog : Form
   private void ShowThanks()
   {
     MessageBox.Show(this, ResourceStrings.GetString(2015092230), ResourceStrings.GetString(2015093004), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-    SystemHelper.OpenUrl(AppInfo.el());
+    SystemHelper.OpenUrl(AppInfo.GetUpdateUrl());
   }
 
   protected override void Dispose(bool disposing)

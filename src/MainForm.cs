@@ -712,7 +712,7 @@ internal sealed partial class MainForm : Form
 
     private void showOptions_Click(object sender, EventArgs e)
     {
-        AppController.ShowAboutDialog(this);
+        AppController.ShowPrefsDialog(this);
     }
 
     private void helpToolStripButton2_Click(object sender, EventArgs e)

@@ -54,7 +54,7 @@ internal static class Program {
                                         // Memory is trimmed once after startup work, before the
                                         // message loop begins.
                                         SystemHelper.TrimMemory();
-                                        Application.Run(new MainForm2(controller));
+                                        Application.Run(new HiddenMainForm(controller));
                                         // The hotkey is stopped after Run returns, while the
                                         // controller is still alive and before it is disposed.
                                         controller.StopHotKey();

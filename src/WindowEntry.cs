@@ -25,7 +25,7 @@ internal sealed class WindowEntry
     /// Fills the entry from the handle. Returns true only for windows a user switches to: visible,
     /// titled, not a tool window and not owned by another window.
     /// </summary>
-    internal bool ph(IntPtr windowHandle)
+    internal bool load(IntPtr windowHandle)
     {
         handle = windowHandle;
 

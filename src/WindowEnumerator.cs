@@ -25,7 +25,7 @@ internal static class WindowEnumerator {
                 Visited++;
                 entry = new WindowEntry();
                 stopwatch = System.Diagnostics.Stopwatch.StartNew();
-                accepted = entry.ph(handle);
+                accepted = entry.load(handle);
                 stopwatch.Stop();
                 if (stopwatch.ElapsedMilliseconds > 1L) {
                     Log.DebugFormat(ResourceStrings.GetString(2015085007), new object[]{entry.getTitle(), entry.getProcessName(), entry.getHandle(), stopwatch.ElapsedMilliseconds});

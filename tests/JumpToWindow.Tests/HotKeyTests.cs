@@ -57,7 +57,7 @@ namespace JumpToWindow.Tests
             using (HotKeyManager probe = new HotKeyManager())
             {
                 bool registered = probe.SetPropertiesJW(9, alt, ctrl, shift, false, key);
-                probe.ReleaseHandle(9);
+                probe.ReleaseHotKey(9);
                 return !registered;
             }
         }
@@ -155,7 +155,7 @@ namespace JumpToWindow.Tests
             };
             timer.Start();
 
-            AppController.ShowAboutDialog(null);
+            AppController.ShowPrefsDialog(null);
             timer.Dispose();
 
             Settings.Default.Reload();
@@ -177,9 +177,9 @@ namespace JumpToWindow.Tests
                 Assert.False(second.SetPropertiesJW(1, true, true, true, false, "Q"));
                 Assert.False(second.SetPropertiesJW(1, true, true, false, false, "NoSuchKey"));
                 Assert.False(second.SetPropertiesJW(1, true, true, false, false, "81"));
-                first.ReleaseHandle(1);
+                first.ReleaseHotKey(1);
                 Assert.True(second.SetPropertiesJW(1, true, true, true, false, "q"));
-                second.ReleaseHandle(1);
+                second.ReleaseHotKey(1);
             }
 
             Assert.Equal("Ctrl+Alt+Shift+Q", HotKeyManager.GetModifiersKeysCode(true, true, true, false, "Q"));

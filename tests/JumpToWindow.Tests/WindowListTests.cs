@@ -51,21 +51,21 @@ namespace JumpToWindow.Tests
             UseDesktop("1 0 0 Editor - notes.txt", "0 0 0 Hidden", "1 0 0 ", "1 0x80 0 Tool palette", "1 0 1 Find");
 
             WindowEntry entry = new WindowEntry();
-            Assert.Equal(new[] { true, false, false, false, false }, Enumerable.Range(1, 5).Select(n => (n == 1 ? entry : new WindowEntry()).ph(Window(n))));
+            Assert.Equal(new[] { true, false, false, false, false }, Enumerable.Range(1, 5).Select(n => (n == 1 ? entry : new WindowEntry()).load(Window(n))));
             Assert.Equal(Window(1), entry.getHandle());
             Assert.Equal("Editor - notes.txt", entry.getTitle());
             Assert.Equal(processName, entry.getProcessName());
             Assert.Equal(IntPtr.Zero, entry.getIcon());
 
             entry.requestClose();
-            Assert.False(new WindowEntry().ph(Window(1)));
+            Assert.False(new WindowEntry().load(Window(1)));
         }
 
         [Fact]
         public void FilterKeepsWindowsHoldingEveryWordInTitleOrProcessNameInOrder()
         {
             UseDesktop("1 0 0 Report.docx - Word", "1 0 0 Inbox - Mail", "1 0 0 report notes");
-            List<WindowEntry> windows = Enumerable.Range(1, 3).Select(n => { WindowEntry e = new WindowEntry(); e.ph(Window(n)); return e; }).ToList();
+            List<WindowEntry> windows = Enumerable.Range(1, 3).Select(n => { WindowEntry e = new WindowEntry(); e.load(Window(n)); return e; }).ToList();
 
             Func<string, string[]> titlesFor = filter =>
             {

@@ -8,7 +8,7 @@ using JumpToWindow.Properties;
 /// The preferences dialog: hot key, run at logon, automatic preview and centring. OK saves
 /// Settings.Default; Cancel leaves the settings as they were.
 /// </summary>
-sealed class AboutForm : Form
+sealed class PrefsForm : Form
 {
     Label hotKeyLabel;
     CheckBox ctrlCheckBox;
@@ -25,7 +25,7 @@ sealed class AboutForm : Form
     Button okButton;
     Button cancelButton;
 
-    internal AboutForm()
+    internal PrefsForm()
     {
         InitializeComponent();
     }

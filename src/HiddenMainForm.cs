@@ -5,12 +5,12 @@ using System.Windows.Forms;
 /// The hidden form Application.Run runs: it opens the list once at start, then keeps the message
 /// loop, and with it the hot key, alive. It is never shown on screen or in the taskbar.
 /// </summary>
-internal sealed class MainForm2 : Form
+internal sealed class HiddenMainForm : Form
 {
     private readonly AppController controller;
     private bool started;
 
-    internal MainForm2(AppController controller)
+    internal HiddenMainForm(AppController controller)
     {
         this.controller = controller;
         ShowInTaskbar = false;
