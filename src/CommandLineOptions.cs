@@ -2,13 +2,13 @@ using System;
 
 internal sealed class CommandLineOptions
 {
-    private bool verbose;
+    private bool registerRunOnStartup;
     private bool silent;
     private bool dump;
 
     internal CommandLineOptions(string[] args)
     {
-        SetVerbose(false);
+        SetRegisterRunOnStartup(false);
         SetSilent(false);
         SetDump(false);
         // Matching is exact and case-insensitive. Unknown arguments are ignored, and repeating a
@@ -17,7 +17,7 @@ internal sealed class CommandLineOptions
         {
             if (arg.Equals(ResourceStrings.GetString(2015089009), StringComparison.OrdinalIgnoreCase))
             {
-                SetVerbose(true);
+                SetRegisterRunOnStartup(true);
                 continue;
             }
             if (arg.Equals(ResourceStrings.GetString(2015088792), StringComparison.OrdinalIgnoreCase))
@@ -33,14 +33,14 @@ internal sealed class CommandLineOptions
         }
     }
 
-    internal bool IsVerbose()
+    internal bool IsRegisterRunOnStartup()
     {
-        return verbose;
+        return registerRunOnStartup;
     }
 
-    internal void SetVerbose(bool value)
+    internal void SetRegisterRunOnStartup(bool value)
     {
-        verbose = value;
+        registerRunOnStartup = value;
     }
 
     internal bool IsSilent()

@@ -20,7 +20,7 @@ internal static class Program {
                 CommandLineOptions options = new CommandLineOptions(args);
                 // This option only registers the product to run at startup and exits without
                 // showing any UI.
-                if (options.IsVerbose()) {
+                if (options.IsRegisterRunOnStartup()) {
                         SystemHelper.SetRunOnStartup(AppInfo.GetProductName(), true);
                         return;
                 }
